@@ -68,10 +68,12 @@ public class YoumiU3dDemo : MonoBehaviour
 
     public void OnShowBannerButtonClick()
     {
+        mJo.Call("showBanner");
     }
 
     public void OnHideBAnnerButtonClick()
     {
+        mJo.Call("hideBanner");
     }
     // 全屏视频，点击返回按钮后可回到之前画面
     public void OnVideoButtonClick()
