@@ -81,7 +81,7 @@ public class GameGUI : MonoBehaviour
 
 	public static bool backgroundMusic;
 
-	private int i = 10;
+	private int screenshotNumber = 10;
 
 	private AndroidJavaClass pluginClass = null;
 	private AndroidJavaObject jObject = null;
@@ -291,10 +291,10 @@ public class GameGUI : MonoBehaviour
 	void Update ()
 	{
 		if (Input.GetKeyUp("k")) {
-			Application.CaptureScreenshot("D://" + "Capture"+i+Time.time.ToString()+ ".png");
+			Application.CaptureScreenshot("D://" + "Capture"+screenshotNumber+Time.time.ToString()+ ".png");
 			print("Time.time.ToString()"+Time.time.ToString());
-			i++;
-			print("iiiiiiii"+i);
+			screenshotNumber++;
+			print("iiiiiiii"+screenshotNumber);
 		}
 		
 		if(gameStatus)
@@ -402,9 +402,9 @@ public class GameGUI : MonoBehaviour
 			{
 
 				// BestTime is an int, so BestTime*100%100 is always 0; 125 s shows as 02:05:00.
-				string EstTime=string.Format("{0:00}:{1:00}:{2:00}",BestTime/60,BestTime%60,BestTime*100%100);
+				string bestTimeText=string.Format("{0:00}:{1:00}:{2:00}",BestTime/60,BestTime%60,BestTime*100%100);
 			
-				GUI.Label(new Rect(BestTimePos.x,BestTimePos.y,BestTimePos.width,BestTimePos.height),"最好的时间 \n"+EstTime,bestTimeStyle);
+				GUI.Label(new Rect(BestTimePos.x,BestTimePos.y,BestTimePos.width,BestTimePos.height),"最好的时间 \n"+bestTimeText,bestTimeStyle);
 
 				GUI.DrawTexture(new Rect(titlePos.x,titlePos.y,titlePos.width,titlePos.height),titleTexture);
 
@@ -496,14 +496,14 @@ public class GameGUI : MonoBehaviour
 		BestTime=PlayerPrefs.GetInt("BestTimeLap",0);
 	}
 	/// <summary>
-	/// Assigning to i only changes the local parameter, which has no effect outside this method.
+	/// Assigning to turns only changes the local parameter, which has no effect outside this method.
 	/// </summary>
-	public static void UpdateTurns(int i)
+	public static void UpdateTurns(int turns)
 	{
 		
-		PlayerPrefs.SetInt("GameFirstInstallation",i);
+		PlayerPrefs.SetInt("GameFirstInstallation",turns);
 		
-		i=PlayerPrefs.GetInt("GameFirstInstallation",0);
+		turns=PlayerPrefs.GetInt("GameFirstInstallation",0);
 	}
 
 
